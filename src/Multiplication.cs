@@ -94,7 +94,7 @@ public class Multiplication : MonoBehaviour {
                 changeVerb2 = "are";
                 object2 = "books";
             }
-            question = "There " + changeVerb1 + " " + firstNum + " " + object1 + ". On each shelf there are " + secondNum + " " + object2 + ". How many " + object2 + " are there altogether?";
+            question = "There " + changeVerb1 + " " + firstNum + " " + object1 + ". On each shelf there " + changeVerb2 + " " + secondNum + " " + object2 + ". How many books are there altogether?";
             finalAnswer = answer;
         }
 

@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 public class ParticleManager : MonoBehaviour {
 
-	private static GameObject[] particle1 = new GameObject[12];
+	private static GameObject[] particle1 = new GameObject[15];
 	private static GameObject[] particle2 = new GameObject[12];
 	public static GameObject[] particle3 = new GameObject[12];
 	public static GameObject[] particle4 = new GameObject[12];
 
 	/// <summary>
-	/// This is a coroutine, so it must run through StartCoroutine. count indexes 12-slot arrays, so
-	/// it must be 0 to 11.
+	/// This is a coroutine, so it must run through StartCoroutine. count indexes particle1, whose
+	/// 15 slots cover the longest Syllables row, so it must be 0 to 14.
 	/// </summary>
 	public static IEnumerator playParticle (string fxName, Vector3 position, int count)
 	{

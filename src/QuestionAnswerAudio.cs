@@ -106,7 +106,7 @@ public class QuestionAnswerAudio : MonoBehaviour {
 	/// unused slot. An unknown questionType leaves every part from the previous call except 10 and
 	/// 11.
 	/// </summary>
-	public static void queQuestion(string questionType, string objectType, string objectType2, string objectType3, string objectType4){
+	public static void queQuestion(string questionType, string objectType, string objectType2 = null, string objectType3 = null, string objectType4 = null){
 		questionPart10 = null;
 		questionPart11 = null;
 

@@ -18,12 +18,12 @@ public class SettingBtnsTouch : MonoBehaviour {
 			musicText = GameObject.Find ("settingGroup/blackBg/gameboard/musicon-off-btn/musicText");
 			musicText.GetComponent<TextMeshPro> ().text = "On";
 
-			// GetInt returns 0 for a missing key, so music starts off on first run. Any other
-			// stored value leaves the text "On" and does not touch playback.
+			// 1 is on and 2 is off, as MusicManager reads them. Any other value, such as 0 before
+			// MusicManager's first Start, leaves the text "On" and does not touch playback.
 			if(PlayerPrefs.GetInt("music")==1){
 				musicText.GetComponent<TextMeshPro> ().text = "On";
 				child.Play();
-			}else if(PlayerPrefs.GetInt("music")==0){
+			}else if(PlayerPrefs.GetInt("music")==2){
 				musicText.GetComponent<TextMeshPro> ().text = "Off";
 				child.Stop();
 			}
@@ -36,10 +36,10 @@ public class SettingBtnsTouch : MonoBehaviour {
 
 			print(PlayerPrefs.GetInt("music"));
 			if(PlayerPrefs.GetInt("music")==1){ // an
-				PlayerPrefs.SetInt("music", 0);
+				PlayerPrefs.SetInt("music", 2);
 				musicText.GetComponent<TextMeshPro> ().text = "Off";
 				child.Stop();
-			}else if(PlayerPrefs.GetInt("music")==0){ // aus
+			}else if(PlayerPrefs.GetInt("music")==2){ // aus
 				PlayerPrefs.SetInt("music", 1);
 				child.Play();
 				musicText.GetComponent<TextMeshPro> ().text = "On";
