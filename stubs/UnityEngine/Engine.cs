@@ -22,16 +22,14 @@ namespace UnityEngine {
 	}
 
 	public static class Engine {
-		public const float deltaTime = 1f / 30f;
+		internal const float deltaTime = 1f / 30f;
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> ();
 		internal static string pendingScene;
 		static Action input;
 		static int frames;
-
-		/// <summary>Game time in seconds.</summary>
-		public static double time { get; private set; }
+		static double time;
 
 		/// <summary>Exceptions the game threw; Unity logs them and goes on, and so does this.</summary>
 		public static readonly List<Exception> errors = new List<Exception> ();

@@ -49,8 +49,7 @@ namespace UnityEngine {
 		public static void Destroy (Object obj) {
 			if (!obj) return;
 			if (obj is GameObject) ((GameObject)obj).destroy ();
-			else if (obj is Component && !(obj is Transform)) ((Component)obj).destroy ();
-			else obj.destroyed = true;
+			else ((Component)obj).destroy ();
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
@@ -75,7 +74,6 @@ namespace UnityEngine {
 		public Transform transform { get { return owner.transform; } }
 
 		public T GetComponent<T> () { return owner.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return owner.GetComponent (type); }
 
 		internal virtual Component copy (GameObject to) {
 			Component c = (Component)MemberwiseClone ();
@@ -127,15 +125,14 @@ namespace UnityEngine {
 		/// Calls a Unity message such as Awake or OnMouseDown if the script has it. An exception is
 		/// logged and the game goes on, as in Unity.
 		/// </summary>
-		internal bool message (string name) {
+		internal void message (string name) {
 			MethodInfo m = find (GetType (), name);
-			if (m == null) return false;
+			if (m == null) return;
 			try {
 				m.Invoke (this, null);
 			} catch (TargetInvocationException e) {
 				Engine.error (e.InnerException);
 			}
-			return true;
 		}
 
 		internal void wake () {
@@ -172,8 +169,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool activeSelf = true, prefab, kept;
 		Transform own;
-
-		public GameObject () : this ("New Game Object") {}
 
 		public GameObject (string name) {
 			this.name = name;
@@ -336,10 +331,6 @@ namespace UnityEngine {
 				scale = up == null ? size : Vector3.Unscale (size, up.worldScale);
 				position = where;
 			}
-		}
-
-		internal override Component copy (GameObject to) {
-			throw new InvalidOperationException ("a Transform is copied with its GameObject");
 		}
 	}
 }

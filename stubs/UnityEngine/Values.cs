@@ -78,11 +78,9 @@ namespace UnityEngine {
 
 	public static class Random {
 		static System.Random generator = new System.Random ();
-		static int current;
 
 		public static int seed {
-			get { return current; }
-			set { current = value; generator = new System.Random (value); }
+			set { generator = new System.Random (value); }
 		}
 
 		/// <summary>
