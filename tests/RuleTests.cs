@@ -105,4 +105,11 @@ public class RuleTests : Play {
 		for (int tries = 0; tries < 3000 && !texts[0].Contains (" 1 book"); tries++) multiplication.destroyObjects ();
 		Assert.EndsWith (". On each shelf there is 1 book. How many books are there altogether?", texts[0]);
 	}
+
+	[Fact]
+	public void a_blast_may_take_any_slot_up_to_the_longest_syllable_row () {
+		enter (23);
+		game<Syllables> ().StartCoroutine (ParticleManager.playParticle ("blast", new Vector3 (1, 1, 0), 14));
+		Assert.Contains (shown, go => go.name == "Prefabs/Confetti2DBlastGreen(Mobile)(Clone)");
+	}
 }
