@@ -1,6 +1,7 @@
 // The start: does Unity's part for the game on the stand-in engine. It builds the home screen,
 // then reads commands from standard input, one a line, until "quit" or the end of input:
 //   look               one line for each object that shows something or takes taps
+//                      (with "turned DEGREES" after the position where it is turned about z)
 //   tap ID             taps object #ID
 //   drag ID X Y        drags object #ID to world point (X, Y); the screen is 10.24 x 7.68 units
 //   wait SECONDS       runs the game for that long, at 30 frames a second
@@ -58,8 +59,8 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// "#id name (x, y) "text" [sprite] tap" for each active object that shows a sprite or a text,
-	/// or takes taps.
+	/// "#id name (x, y) turned DEGREES "text" [sprite] tap" for each active object that shows a
+	/// sprite or a text, or takes taps; the turn is its own plus its parents', and shown if not 0.
 	/// </summary>
 	public static List<string> look () {
 		List<string> rows = new List<string> ();
@@ -73,6 +74,9 @@ public static class Program {
 			if (text != null && shown && !string.IsNullOrEmpty (text.text)) row += " \"" + text.text + "\"";
 			if (sprite != null && shown && sprite.sprite != null) row += " [" + sprite.sprite.name + "]";
 			if (Engine.takesTaps (go) || go.GetComponent<UnityEngine.UI.Button> () != null) row += " tap";
+			float turn = 0;
+			for (Transform t = go.transform; t != null; t = t.parent) turn += t.localRotation.eulerAngles.z;
+			if (turn != 0 && row != "") row = " turned " + turn.ToString ("0.##") + row;
 			if (row != "") rows.Add ("#" + go.GetInstanceID () + " " + go.name + " " + go.transform.position + row);
 		}
 		return rows;

@@ -84,18 +84,16 @@ public class RuleTests : Play {
 				Assert.Equal (extreme (asked, asNumbers), named);
 				break;
 			case 16:
-				float angle = withSprite ("point").transform.localRotation.eulerAngles.z;
-				Assert.Equal (angle < 90 ? "acute" : angle == 90 ? "right" : "obtuse", shown);
+				// The angle as the player sees it: the turn that look shows on the point and its red line.
+				string angle = Regex.Match (Program.look ().First (row => row.Contains ("[point]")), @"turned (\d+)").Groups[1].Value;
+				Assert.Contains (Program.look (), row => row.Contains (" turned " + angle + " [line]"));
+				Assert.Equal (int.Parse (angle) < 90 ? "acute" : angle == "90" ? "right" : "obtuse", shown);
 				break;
 			}
 			if (level != 1 && level != 2 && level != 16) Assert.Equal (asNumbers.Count, asNumbers.Distinct ().Count ());
 			tap (answers.First (button => button.answerNumber == named).gameObject);
 			wait (3.2f);
 		}
-	}
-
-	static GameObject withSprite (string sprite) {
-		return shown.First (go => go.GetComponent<SpriteRenderer> () != null && go.GetComponent<SpriteRenderer> ().sprite != null && go.GetComponent<SpriteRenderer> ().sprite.name == sprite);
 	}
 
 	[Fact]
