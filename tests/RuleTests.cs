@@ -85,8 +85,9 @@ public class RuleTests : Play {
 				break;
 			case 16:
 				// The angle as the player sees it: the turn that look shows on the point and its red line.
-				string angle = Regex.Match (Program.look ().First (row => row.Contains ("[point]")), @"turned (\d+)").Groups[1].Value;
-				Assert.Contains (Program.look (), row => row.Contains (" turned " + angle + " [line]"));
+				List<string> rows = Program.look ();
+				string angle = Regex.Match (rows.First (row => row.Contains ("[point]")), @"turned (\d+)").Groups[1].Value;
+				Assert.Contains (rows, row => row.Contains (" turned " + angle + " [line]"));
 				Assert.Equal (int.Parse (angle) < 90 ? "acute" : angle == "90" ? "right" : "obtuse", shown);
 				break;
 			}
