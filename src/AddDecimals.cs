@@ -176,7 +176,8 @@ public class AddDecimals : MonoBehaviour
 
 
                 	// Float ToString drops a trailing zero (30 gives "0.3"), so multiples of ten
-                	// get "0" appended to read "0.30".
+                	// get "0" appended to read "0.30". F2 gives the rest two places, so 100 reads
+                	// "1.00".
                 	if (choices[i] == 10 || choices[i] == 20 || choices[i] == 30 || choices[i] == 40 || choices[i] == 50 || choices[i] == 60 || choices[i] == 70 || choices[i] == 80 || choices[i] == 90 )
 			{
 				
@@ -185,7 +186,7 @@ public class AddDecimals : MonoBehaviour
                 	}
 			else
 			{	
-				bubbleTmp[i].text = (choices[i]/100).ToString();
+				bubbleTmp[i].text = (choices[i]/100).ToString("F2");
 
 			}
 

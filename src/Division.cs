@@ -103,8 +103,11 @@ public class Division : MonoBehaviour {
 
 			} else {
 
-				// Distractors are any value from 1 to 499.
-				choices [i] = UnityEngine.Random.Range (lowNumber, highNumber);
+				// Distractors are any value from 1 to 499, redrawn until it differs from the
+				// answer and from the bubbles before it.
+				do {
+					choices [i] = UnityEngine.Random.Range (lowNumber, highNumber);
+				} while (choices [i] == finalAnswer || Array.IndexOf (choices, choices [i]) < i);
 
 			}
 

@@ -48,7 +48,7 @@ public class KeySettings : MonoBehaviour
 	public void save()
 	{
 		// FileMode.Create overwrites any earlier file with the same name.
-		FileStream file = File.Open(Application.persistentDataPath + "playerInfo.dat", FileMode.Create);
+		FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Create);
 		BinaryWriter writer = new BinaryWriter(file);
 
 		PlayerData data = new PlayerData();
@@ -65,9 +65,9 @@ public class KeySettings : MonoBehaviour
 	public void load()
 	{
 		// With no file, health and level keep their current values.
-		if (File.Exists(Application.persistentDataPath + "playerInfo.dat"))
+		if (File.Exists(Application.persistentDataPath + "/playerInfo.dat"))
 		{
-			FileStream file = File.Open(Application.persistentDataPath + "playerInfo.dat", FileMode.Open);
+			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
 			BinaryReader reader = new BinaryReader(file);
 			PlayerData data = new PlayerData();
 			data.health = reader.ReadSingle();

@@ -99,12 +99,15 @@ public class Multiplication : MonoBehaviour {
         }
 
 
-        // Only the answer slot is set on purpose; the other six are independent draws from 1-499.
+        // The other six are draws from 1-499, redrawn until each differs from the answer and
+        // from the bubbles before it.
         for (int i = 0; i < bubble.Length; i++) {
             if (positionOfAnswer == i) {
                 choices[i] = finalAnswer;
             } else {
-                choices[i] = Random.Range(lowNumber, highNumber);
+                do {
+                    choices[i] = Random.Range(lowNumber, highNumber);
+                } while (choices[i] == finalAnswer || System.Array.IndexOf(choices, choices[i]) < i);
             }
         }
 

@@ -167,7 +167,7 @@ public class PartOfSpeech : MonoBehaviour {
             // Redraws until the slot differs from all four entries, so the four on-screen words
             // come from distinct slots.
             do {
-                randomWords = UnityEngine.Random.Range(0, wordList.Length - 1);
+                randomWords = UnityEngine.Random.Range(0, wordList.Length);
             } while (randomWords == chosenWords[0] || randomWords == chosenWords[1] || randomWords == chosenWords[2] || randomWords == chosenWords[3]);
 
             chosenWords[h] = randomWords;
@@ -408,12 +408,14 @@ public class PartOfSpeech : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts down one second per call and restarts itself until numTime reaches 0. It is started
-    /// only in level 0, where timerTmp and goodJobText exist.
+    /// Counts down one second per call, except while paused, and restarts itself until numTime
+    /// reaches 0. It is started only in level 0, where timerTmp and goodJobText exist.
     /// </summary>
     IEnumerator SetGuard() {
         yield return new WaitForSeconds(1f);
-        numTime--;
+        if (!gamePaused) {
+            numTime--;
+        }
         timerTmp.text = "Time: " + numTime.ToString();
         if (numTime == 0) {
             StartCoroutine(delayedDestroyObjects());

@@ -76,7 +76,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 		button = new GameObject[4]; 
 		buttonText = new GameObject[4];
 		buttonTmp = new TMPro.TextMeshPro[4];
-		// -1 marks an unfilled slot. Distractors are never below lowNumber, so the duplicate check
+		// -1 marks an unfilled slot. Distractors are never negative, so the duplicate check
 		// cannot match an empty slot.
 		choices = new int[]{-1,-1,-1,-1};
 
@@ -121,7 +121,8 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 		positionOfAnswer = UnityEngine.Random.Range(0,4);
 
 		// The answer slot may come after a distractor, so the answer is checked separately.
-		// Checking the filled slots keeps all four values different.
+		// Checking the filled slots keeps all four values different. Distractors lie within 20 of
+		// the answer, so it is not the only large value.
 		for(int i = 0; i < 4; i++){
 			int wrongAnswer;	
 
@@ -129,7 +130,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 				choices[i] = answer;
 			}else{
 				do{
-					wrongAnswer = UnityEngine.Random.Range(lowNumber, highNumber);
+					wrongAnswer = UnityEngine.Random.Range(answer - 20, answer + 21);
 				}while(wrongAnswer == answer || wrongAnswer == choices[0] || wrongAnswer == choices[1] 
 					|| wrongAnswer == choices[2] || wrongAnswer == choices[3]);
 				choices[i] = wrongAnswer;

@@ -82,14 +82,20 @@ public class QuestionAnswerAudio : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fills parts 1 to 4 only. Parts 5 to 11 keep whatever an earlier queQuestion left, and
-	/// playQuestion goes on through them if they are non-null.
+	/// Fills parts 1 to 4 and clears 5 to 11, so playQuestion ends after "equals".
 	/// </summary>
 	public static void queAddSubtractQuestion(string que1, string que2, string que3){
 		questionPart1 = Resources.Load ("audio/numbers/"+que1,typeof(AudioClip)) as AudioClip;
 		questionPart2 = Resources.Load ("audio/questions/"+que2,typeof(AudioClip)) as AudioClip;
 		questionPart3 = Resources.Load ("audio/numbers/"+que3,typeof(AudioClip)) as AudioClip;
 		questionPart4 = Resources.Load ("audio/questions/equals",typeof(AudioClip)) as AudioClip;
+		questionPart5 = null;
+		questionPart6 = null;
+		questionPart7 = null;
+		questionPart8 = null;
+		questionPart9 = null;
+		questionPart10 = null;
+		questionPart11 = null;
 	}
 
 	public static void contractionWords(string wordString){
@@ -434,64 +440,74 @@ public class QuestionAnswerAudio : MonoBehaviour {
 		audioPlayer.clip = questionPart1;
 		audioPlayer.Play ();
 		if (questionPart2) {
-			// stopQ is read before each wait, not after it. A stop during a wait therefore still
-			// lets the next clip start, and only the steps after it are skipped.
+			// stopQ is read before and after each wait, so a stop during a wait ends the chain
+			// before the next clip starts.
 			if (!stopQ) {
 				yield return new WaitForSeconds (questionPart1.length);
+				if (stopQ) yield break;
 				audioPlayer.clip = questionPart2;
 				audioPlayer.Play ();
 			}
 			if (questionPart3) {
 				if (!stopQ) {
 					yield return new WaitForSeconds (questionPart2.length);
+					if (stopQ) yield break;
 					audioPlayer.clip = questionPart3;
 					audioPlayer.Play ();
 				}
 				if (questionPart4) {
 					if (!stopQ) {
 						yield return new WaitForSeconds (questionPart3.length);
+						if (stopQ) yield break;
 						audioPlayer.clip = questionPart4;
 						audioPlayer.Play ();
 					}
 					if (questionPart5) {
 						if (!stopQ) {
 							yield return new WaitForSeconds (questionPart4.length);
+							if (stopQ) yield break;
 							audioPlayer.clip = questionPart5;
 							audioPlayer.Play ();
 						}
 						if (questionPart6) {
 							if (!stopQ) {
 								yield return new WaitForSeconds (questionPart5.length);
+								if (stopQ) yield break;
 								audioPlayer.clip = questionPart6;
 								audioPlayer.Play ();
 							}
 							if (questionPart7) {
 								if (!stopQ) {
 									yield return new WaitForSeconds (questionPart6.length);
+									if (stopQ) yield break;
 									audioPlayer.clip = questionPart7;
 									audioPlayer.Play ();
 								}
 								if (questionPart8) {
 									if (!stopQ) {
 										yield return new WaitForSeconds (questionPart7.length);
+										if (stopQ) yield break;
 										audioPlayer.clip = questionPart8;
 										audioPlayer.Play ();
 									}
 									if (questionPart9) {
 										if (!stopQ) {
 											yield return new WaitForSeconds (questionPart8.length);
+											if (stopQ) yield break;
 											audioPlayer.clip = questionPart9;
 											audioPlayer.Play ();
 										}
 										if (questionPart10) {
 											if (!stopQ) {
 												yield return new WaitForSeconds (questionPart9.length);
+												if (stopQ) yield break;
 												audioPlayer.clip = questionPart10;
 												audioPlayer.Play ();
 											}
 											if (questionPart11) {
 												if (!stopQ) {
 													yield return new WaitForSeconds (questionPart10.length);
+													if (stopQ) yield break;
 													audioPlayer.clip = questionPart11;
 													audioPlayer.Play ();
 												}

@@ -41,9 +41,9 @@ public class SentenceJumble : MonoBehaviour {
     //We can have upto 5 phrases in a single sentence, but we can have as many sentences as we want.
     private int sentenceNum;
     /// <summary>
-    /// Every slot must be filled, since any index from 0 to 32 can be picked.
+    /// Every slot must be filled, since any index from 0 to 33 can be picked.
     /// </summary>
-    string[][] sentences = new string[33][];
+    string[][] sentences = new string[34][];
 
     void createSentences() {
 
@@ -64,7 +64,7 @@ public class SentenceJumble : MonoBehaviour {
         sentences[14] = new string[] { "The weather", "was", "hot." };
         sentences[15] = new string[] { "The", "flowers", "smell", "nice." };
         sentences[16] = new string[] { "Tina", "and I", "are", "going", "to the library." };
-        sentences[17] = new string[] { "She", "bought", "a pair of", "red", "shoes." };
+        sentences[33] = new string[] { "She", "bought", "a pair of", "red", "shoes." };
         sentences[17] = new string[] { "The girl", "has", "curly hair." };
         sentences[18] = new string[] { "The", "cave", "was dark." };
         sentences[19] = new string[] { "Ben", "played", "at the big", "park", "today." };

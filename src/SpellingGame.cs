@@ -187,7 +187,7 @@ public class SpellingGame : MonoBehaviour
 		groupObject = new GameObject("groupObject");
 		// totalWord indexes spellingWords and is also handed to the replay button as its
 		// audioNumber.
-		totalWord = UnityEngine.Random.Range(0, spellingWords.Length-1);
+		totalWord = UnityEngine.Random.Range(0, spellingWords.Length);
         replyBtn = new GameObject("replaybtn");
         replyBtn.AddComponent<BoxCollider2D>();
         replyBtn.AddComponent<SpriteRenderer>();
@@ -320,14 +320,14 @@ public class SpellingGame : MonoBehaviour
 	}
 
     /// <summary>
-    /// Handles a letter dropped within 1 unit of a slot. The slot accepts any letter equal to the
-    /// word's letter at that slot, so with a repeated letter, such as the two o's in "book", either
-    /// copy fits either slot. A match hides the slot background, locks the letter and snaps it in
-    /// place. A mismatch sends it back to its own scatter spot.
+    /// Handles a letter dropped within 1 unit of a slot. An empty slot accepts any letter equal to
+    /// the word's letter at that slot, so with a repeated letter, such as the two o's in "book",
+    /// either copy fits either slot. A match hides the slot background, locks the letter and snaps
+    /// it in place. If no slot in range takes it, it goes back to its own scatter spot.
     /// </summary>
     public void checkPosition(int letterNumber)
     {
-        
+        bool wrongSlot = false;
         for(int checkNearest = 0; checkNearest < numWords; checkNearest++)
         {
             if (letterBg[checkNearest] != null)
@@ -336,7 +336,7 @@ public class SpellingGame : MonoBehaviour
                 if (disTance[checkNearest] < 1f)
                 {
                 //Check if par of spelling word
-                    if (spellingWords[totalWord].Substring(checkNearest, 1) == spellingWords[totalWord].Substring(letterNumber, 1))
+                    if (spellingWords[totalWord].Substring(checkNearest, 1) == spellingWords[totalWord].Substring(letterNumber, 1) && letterBg[checkNearest].GetComponent<Renderer>().enabled)
                     {
                         // Same size steps as the slot backgrounds set in SetupQuestion.
                         if (numWords == 7 || numWords == 8)
@@ -373,16 +373,21 @@ public class SpellingGame : MonoBehaviour
                         // correctLetter.
                         break;
                     }
-                    //if wrong letter then go back to the place where it was
+                    //if wrong letter or a filled slot, a later slot in range may still take it
                     else
                     {
-                        MessageDispatcher.SendMessage(this, "WRONGANSWER", 1, 0f);
-                        print(letterNumber+ " "+ checkNearest);
-                        // Returns the letter to the scatter spot it was given in SetupQuestion.
-                        toDragLetters[letterNumber].transform.position = new Vector3(xPosRan[randomPos[letterNumber]], yPosRan[randomPos[letterNumber]], -1f);
+                        wrongSlot = true;
                     }
                 }
             }
+        }
+        //if no slot took it then go back to the place where it was
+        if (wrongSlot && toDragLetters[letterNumber].GetComponent<BoxCollider2D>().enabled)
+        {
+            MessageDispatcher.SendMessage(this, "WRONGANSWER", 1, 0f);
+            print(letterNumber);
+            // Returns the letter to the scatter spot it was given in SetupQuestion.
+            toDragLetters[letterNumber].transform.position = new Vector3(xPosRan[randomPos[letterNumber]], yPosRan[randomPos[letterNumber]], -1f);
         }
         if(totalLetterLength==correctLetter)
         {

@@ -27,6 +27,9 @@ public class SuperAwesomeKidoz:MonoBehaviour {
 
     private bool IAPIsBought;
     public bool canShowAds;
+    // Set when a show is asked for, so only that load plays an ad; the loads after an ad is shown
+    // or closed only get the next one ready.
+    private bool videoAsked, interstitialAsked;
    public bool TestMode=true;
     void OnEnable()
     {
@@ -110,6 +113,7 @@ public class SuperAwesomeKidoz:MonoBehaviour {
     void OnShowSuperAVideo()
     {
 
+        videoAsked = true;
         SuperAwesome.SAVideoAd.load(placementIdVideo);
         SuperAwesome.SAVideoAd.setCallback(delegate (int placementIdVideo, SuperAwesome.SAEvent evt)
         {
@@ -120,6 +124,8 @@ public class SuperAwesomeKidoz:MonoBehaviour {
                     Debug.Log("Ad loaded for " + placementIdVideo);
                     canShowAds = true;
 
+                    if (!videoAsked) break;
+                    videoAsked = false;
                     SuperAwesome.SAVideoAd.play(placementIdVideo);
                     MessageDispatcher.SendMessage(this, "SUPERAWESOMEVIDEOSHOWN", 1, 0f);
                     break;
@@ -163,6 +169,7 @@ public class SuperAwesomeKidoz:MonoBehaviour {
     void ShowSuperAInterstitial()
     {
 
+        interstitialAsked = true;
         SuperAwesome.SAInterstitialAd.load(placementIdInterstitial);
 
         SuperAwesome.SAInterstitialAd.setCallback(delegate (int placementIdInterstitial, SuperAwesome.SAEvent evt)
@@ -174,6 +181,8 @@ public class SuperAwesomeKidoz:MonoBehaviour {
                     Debug.Log("Ad loaded for " + placementIdInterstitial);
                     canShowAds = true;
 
+                    if (!interstitialAsked) break;
+                    interstitialAsked = false;
                     SuperAwesome.SAInterstitialAd.play(placementIdInterstitial);
                     MessageDispatcher.SendMessage(this, "SUPERAWESOMEINTERSTITIALSHOWN", 1, 0f);
                     break;

@@ -117,7 +117,10 @@ public class GameTests : Play {
 		UnityEngine.Random.seed = seed;
 		tap ("level 0");
 		Assert.StartsWith ("Tap a", text ("QuestionTitle"));
+		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
+		wait (5);
 		Assert.Contains (shown, go => text (go) == "Time: 60");
+		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
 		wait (59);
 		Assert.Equal ("1/5", text ("Score"));
 		wait (5.5f);
@@ -149,8 +152,7 @@ public class GameTests : Play {
 	public void spelling_is_solved_by_dragging_each_letter_onto_its_slot () {
 		enter (22);
 		Assert.Equal ("Spell the word ...", text ("QuestionTitle"));
-		SpellingGame game = game<SpellingGame> ();
-		string word = field<string[]> (game, "spellingWords")[field<int> (game, "totalWord")];
+		string word = spelt ();
 		wait (1.1f);
 		Assert.Contains ("sound: audio/questions/spell-the-word\nsound: audio/spelling/" + word + "\n", said);
 		GameObject first = named ("letter " + word[0]);
@@ -163,6 +165,35 @@ public class GameTests : Play {
 		wait (word.Length + 9);
 		Assert.Contains ("sound: audio/letters/" + word[word.Length - 1] + "\n", said);
 		Assert.Equal ("2/5", text ("Score"));
+	}
+
+	[Fact]
+	public void a_spelling_letter_goes_only_to_an_empty_slot_in_reach_that_holds_it () {
+		enter (22);
+		while (spelt ().Distinct ().Count () == spelt ().Length) {
+			tap ("home-btn");
+			enter (22);
+		}
+		string word = spelt ();
+		int second = Enumerable.Range (0, word.Length).First (i => word.IndexOf (word[i]) != i), first = word.IndexOf (word[second]);
+		drag (shown.First (go => go.name == "letter " + word[first] && Engine.takesTaps (go)), named ("letter bg" + first).transform.position);
+		GameObject copy = shown.First (go => go.name == "letter " + word[first] && Engine.takesTaps (go));
+		Vector3 start = copy.transform.position;
+		drag (copy, named ("letter bg" + first).transform.position);
+		Assert.Equal (start, copy.transform.position);
+		Assert.True (Engine.takesTaps (copy));
+		// Dropped between a slot that doesn't hold the letter and one that does.
+		int slot = Enumerable.Range (1, word.Length - 1).First (i => word[i] != word[i - 1] && i != first);
+		GameObject letter = shown.First (go => go.name == "letter " + word[slot] && Engine.takesTaps (go));
+		Vector3 holds = named ("letter bg" + slot).transform.position;
+		drag (letter, new Vector3 ((named ("letter bg" + (slot - 1)).transform.position.x + holds.x) / 2, holds.y, 0));
+		Assert.False (Engine.takesTaps (letter));
+		Assert.Equal (holds.x, letter.transform.position.x, 3);
+	}
+
+	static string spelt () {
+		SpellingGame game = game<SpellingGame> ();
+		return field<string[]> (game, "spellingWords")[field<int> (game, "totalWord")];
 	}
 
 	[Fact]

@@ -129,6 +129,7 @@ public class HomeTests : Play {
 		KeySettings.Instance.health = 2.5f;
 		KeySettings.Instance.level = 7;
 		KeySettings.Instance.save ();
+		Assert.True (System.IO.File.Exists (System.IO.Path.Combine (Application.persistentDataPath, "playerInfo.dat")));
 		start ();
 		Assert.Equal (0, KeySettings.Instance.level);
 		KeySettings.Instance.load ();

@@ -33,8 +33,6 @@ public abstract class Play : IDisposable {
 		Engine.reset ();
 		Console.SetOut (console);
 		Directory.Delete (data, true);
-		// KeySettings writes its file beside the data folder.
-		File.Delete (data + "playerInfo.dat");
 	}
 
 	/// <summary>Starts the game afresh, as a new run of the host does.</summary>

@@ -41,6 +41,7 @@ public class RuleTests : Play {
 	[InlineData (16)]
 	public void the_named_button_holds_the_answer_to_the_question (int level) {
 		enter (level);
+		int largest = 0;
 		for (int question = 0; question < 5; question++) {
 			string asked = texts[0];
 			List<float> sides = texts.Skip (1).Select (number).ToList ();
@@ -72,6 +73,7 @@ public class RuleTests : Play {
 			case 10:
 			case 14:
 				Assert.Equal (sides.Sum (), number (shown));
+				if (asNumbers[named] == asNumbers.Max ()) largest++;
 				break;
 			case 11:
 			case 12:
@@ -94,6 +96,20 @@ public class RuleTests : Play {
 			if (level != 1 && level != 2 && level != 16) Assert.Equal (asNumbers.Count, asNumbers.Distinct ().Count ());
 			tap (answers.First (button => button.answerNumber == named).gameObject);
 			wait (3.2f);
+		}
+		// The irregular shape's answer is not always told by being the largest choice.
+		if (level == 14) Assert.True (largest < 5);
+	}
+
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void no_two_of_the_seven_bubbles_show_the_same_number (int level) {
+		enter (level);
+		Component game = level == 1 ? game<Multiplication> () : game<Division> ();
+		for (int question = 0; question < 300; question++) {
+			Assert.Equal (7, field<int[]> (game, "choices").Distinct ().Count ());
+			game.GetType ().GetMethod ("destroyObjects").Invoke (game, null);
 		}
 	}
 
