@@ -96,16 +96,19 @@ public class GameTests : Play {
 		Assert.Equal ("Score: " + (score - 50), field<TextMeshPro> (game, "scoreTmp").text);
 
 		wait (1.5f);
-		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
+		pressPausePlay ();
 		Vector3 place = words[0].transform.position;
 		wait (1);
 		Assert.Equal (place, words[0].transform.position);
 		tap (word (true).gameObject);
 		Assert.Equal ("Score: " + (score - 50), field<TextMeshPro> (game, "scoreTmp").text);
-		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
+		pressPausePlay ();
 		wait (1);
 		Assert.NotEqual (place, words[0].transform.position);
 	}
+
+	/// <summary>Taps whichever of PartOfSpeech's pause and play buttons is showing.</summary>
+	static void pressPausePlay () { tap (shown.First (go => go.GetComponent<PausePlay> () != null)); }
 
 	[Fact]
 	public void part_of_speech_in_the_mixed_level_ends_after_sixty_seconds () {
@@ -117,10 +120,10 @@ public class GameTests : Play {
 		UnityEngine.Random.seed = seed;
 		tap ("level 0");
 		Assert.StartsWith ("Tap a", text ("QuestionTitle"));
-		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
+		pressPausePlay ();
 		wait (5);
 		Assert.Contains (shown, go => text (go) == "Time: 60");
-		tap (shown.First (go => go.GetComponent<PausePlay> () != null));
+		pressPausePlay ();
 		wait (59);
 		Assert.Equal ("1/5", text ("Score"));
 		wait (5.5f);
