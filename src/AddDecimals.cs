@@ -130,7 +130,7 @@ public class AddDecimals : MonoBehaviour
 
 	void createQuestion ()
 	{
-        instructionsText = Instantiate (decimalsInstructions, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate (decimalsInstructions, new Vector3 (0, 0, 0), Quaternion.identity);
 		instructionsTmp = instructionsText.GetComponent<TMPro.TextMeshPro> ();
 		// F2 always shows two places, so 50 reads 0.50.
 		instructionsTmp.text = "What is " + (firstNum / 100).ToString ("F2") + " + " + (secondNum / 100).ToString ("F2") + " equals to?";
@@ -143,7 +143,7 @@ public class AddDecimals : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
 			SpriteRenderer bubbleRenderer = bubble[i].GetComponent<SpriteRenderer> ();
 			bubbleRenderer.sprite = buttons;
 			bubbleRenderer.sortingLayerName = "object";
@@ -163,7 +163,7 @@ public class AddDecimals : MonoBehaviour
 			// The collider is twice the rect size. The z of -1 is dropped when the Vector3 becomes
 			// the Vector2 size.
 			bubble[i].GetComponent<BoxCollider2D> ().size =
-				(Vector3) new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
+				new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
 					bubble[i].GetComponent<RectTransform> ().rect.height * 2f, -1);
 
 			bubble[i].AddComponent<NewTouch>();
@@ -171,7 +171,7 @@ public class AddDecimals : MonoBehaviour
 			curNewTouchScript.answerNumber = i;
 			curNewTouchScript.currentGame = "addDecimals";
 
-			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity) as GameObject;
+			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 			bubbleTmp[i] = bubbleText[i].GetComponent<TMPro.TextMeshPro> ();
 
 

@@ -133,7 +133,7 @@ public class DecimalsLeastGreatest : MonoBehaviour
 
 	void createQuestion ()
 	{
-        	instructionsText = Instantiate (decimalsInstruction, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+        	instructionsText = Instantiate (decimalsInstruction, new Vector3 (0, 0, 0), Quaternion.identity);
         	instructionsTmp = instructionsText.GetComponent<TMPro.TextMeshPro> ();
         	instructionsTmp.text = "Which decimal is the " + kind[kindNum] + "?";
         	instructionsTmp.fontSize = 5.5f;
@@ -145,7 +145,7 @@ public class DecimalsLeastGreatest : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
 			SpriteRenderer bubbleRenderer = bubble[i].GetComponent<SpriteRenderer> ();
 			bubbleRenderer.sprite = buttons;
 			bubbleRenderer.sortingLayerName = "object";
@@ -161,7 +161,7 @@ public class DecimalsLeastGreatest : MonoBehaviour
 			}
 
 			bubble[i].GetComponent<BoxCollider2D> ().size =
-				(Vector3) new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
+				new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
 					bubble[i].GetComponent<RectTransform> ().rect.height * 2f, -1);
 
 			bubble[i].AddComponent<NewTouch>();
@@ -169,7 +169,7 @@ public class DecimalsLeastGreatest : MonoBehaviour
 			curNewTouchScript.answerNumber = i;
 			curNewTouchScript.currentGame = "decimalsLeastGreatest";
 
-			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity) as GameObject;
+			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 			bubbleTmp[i] = bubbleText[i].GetComponent<TMPro.TextMeshPro> ();
 			// Multiples of ten get "0" appended, so 30 reads "0.30" rather than "0.3".
 			if (choices[i] == 10 || choices[i] == 20 || choices[i] == 30 || choices[i] == 40 || choices[i] == 50 || choices[i] == 60 || choices[i] == 70 || choices[i] == 80 || choices[i] == 90 )

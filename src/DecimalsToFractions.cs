@@ -156,7 +156,7 @@ public class DecimalsToFractions : MonoBehaviour
 			num = 5;
 		}
 
-		fraction[i] = Instantiate (objects, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+		fraction[i] = Instantiate (objects, new Vector3 (0, 0, 0), Quaternion.identity);
 		fractionRenderer[i] = fraction[i].GetComponent<SpriteRenderer> ();
 		fractionRenderer[i].sprite = circleList[num];
 		fractionRenderer[i].sortingOrder = 1;
@@ -200,7 +200,7 @@ public class DecimalsToFractions : MonoBehaviour
 
 	void createQuestion ()
 	{
-        instructionsText = Instantiate (decimalsInstruction, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate (decimalsInstruction, new Vector3 (0, 0, 0), Quaternion.identity);
 		instructionsTmp = instructionsText.GetComponent<TMPro.TextMeshPro> ();
         // f2 shows 0.5 as 0.50.
         instructionsTmp.text = "Which fraction is the same as " + finalAnswer.ToString ("f2") + "?";
@@ -213,7 +213,7 @@ public class DecimalsToFractions : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+			bubble[i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
 			SpriteRenderer bubbleRenderer = bubble[i].GetComponent<SpriteRenderer> ();
 			bubbleRenderer.sprite = buttons;
 			bubbleRenderer.sortingLayerName = "object";
@@ -229,7 +229,7 @@ public class DecimalsToFractions : MonoBehaviour
 			}
 
 			bubble[i].GetComponent<BoxCollider2D> ().size =
-				(Vector3) new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
+				new Vector3 (bubble[i].GetComponent<RectTransform> ().rect.width * 2f,
 					bubble[i].GetComponent<RectTransform> ().rect.height * 2f, -1);
 
 			bubble[i].AddComponent<NewTouch>();
@@ -237,7 +237,7 @@ public class DecimalsToFractions : MonoBehaviour
 			curNewTouchScript.answerNumber = i;
 			curNewTouchScript.currentGame = "decimalsToFractions";
 
-			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity) as GameObject;
+			bubbleText[i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 			bubbleTmp[i] = bubbleText[i].GetComponent<TMPro.TextMeshPro> ();
 			bubbleTmp[i].text = num[i] + "/" + num2[i];
 			bubbleTmp[i].fontSize = 4;

@@ -133,7 +133,7 @@ public class Division : MonoBehaviour {
 	{
 
 
-		instructionsText = (GameObject)Instantiate (objectText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
+		instructionsText = Instantiate (objectText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 		instructionsTmp = instructionsText.GetComponent<TextMeshPro> ();
 		instructionsTmp.text = question;
 		instructionsTmp.color = Color.black;
@@ -150,7 +150,7 @@ public class Division : MonoBehaviour {
 		for (int i = 0; i < bubble.Length; i++) {
 
 
-			bubble [i] = (GameObject)Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
+			bubble [i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
 			SpriteRenderer sr = bubble [i].GetComponent<SpriteRenderer> ();
 			sr.sprite = buttons;
 			sr.sortingLayerName = "object";
@@ -172,7 +172,7 @@ public class Division : MonoBehaviour {
 			NewTouch tempScript = bubble [i].GetComponent<NewTouch> ();
 			tempScript.answerNumber = i;
 			tempScript.currentGame = "division";
-			bubbleText [i] = (GameObject)Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
+			bubbleText [i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 			bubbleTmp [i] = bubbleText [i].GetComponent<TextMeshPro> ();
 			bubbleTmp [i].text = choices [i].ToString ();
 			bubbleTmp [i].fontSize = 4.5f;
@@ -257,7 +257,7 @@ public class Division : MonoBehaviour {
 
 		}
 
-		MessageDispatcher.SendMessage (this, "QUESTIONOVER", (float)1.5, 0);
+		MessageDispatcher.SendMessage (this, "QUESTIONOVER", 1.5f, 0);
 
 		gameDecider.finishQuestion ();
 		gameDecider.decideWhichGame ();

@@ -14,7 +14,7 @@ public class DragSentenceJumbled : MonoBehaviour {
 	private SentenceJumble sentenceJumble;
 
 	void Start () {
-		sentenceJumble = (SentenceJumble)GameObject.Find ("GameManager").GetComponent (typeof(SentenceJumble)) as SentenceJumble;
+		sentenceJumble = GameObject.Find ("GameManager").GetComponent (typeof(SentenceJumble)) as SentenceJumble;
 	}
 
 	void OnMouseDrag () {

@@ -14,7 +14,7 @@ public class DragSpelling : MonoBehaviour {
 	private SpellingGame spellingGame;
 
 	void Start () {
-		spellingGame = (SpellingGame)GameObject.Find ("GameManager").GetComponent (typeof(SpellingGame)) as SpellingGame;
+		spellingGame = GameObject.Find ("GameManager").GetComponent (typeof(SpellingGame)) as SpellingGame;
 	}
 
 	void OnMouseDrag () {

@@ -19,7 +19,7 @@ public class DragSyllables : MonoBehaviour {
 	private Syllables syllables;
 
 	void Start () {
-		syllables = (Syllables)GameObject.Find ("GameManager").GetComponent (typeof(Syllables)) as Syllables;
+		syllables = GameObject.Find ("GameManager").GetComponent (typeof(Syllables)) as Syllables;
 	}
 
 	void OnMouseDrag () {

@@ -109,7 +109,7 @@ public class Fahrenheit : MonoBehaviour {
 
     void createQuestion()
     {
-        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
         instructionsTmp = instructionsText.GetComponent<TextMeshPro>();
         instructionsTmp.text = "Which thermometer reads " + degrees[degreesNum] + " degrees Fahrenheit?";
         instructionsTmp.enableAutoSizing = false;
@@ -126,7 +126,7 @@ public class Fahrenheit : MonoBehaviour {
     {
         mainObjects[index] = new GameObject("thermometerObj");
 
-        thermometer[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        thermometer[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer thermSprite = thermometer[index].GetComponent<SpriteRenderer>();
         thermSprite.sprite = thermometerObject;
         thermometer[index].transform.position = new Vector3(posX, posY, 0f);
@@ -142,7 +142,7 @@ public class Fahrenheit : MonoBehaviour {
         empty[index] = new GameObject("empty");
         empty[index].transform.position = new Vector3(posX - 0.37f, posY - 1.67f, -1);
 
-        red[index] = Instantiate(objects2, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        red[index] = Instantiate(objects2, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer redSprite = red[index].GetComponent<SpriteRenderer>();
         redSprite.sprite = redObject;
         red[index].transform.position = new Vector3(thermometer[index].transform.position.x - 0.38f, empty[index].transform.position.y, -1f);

@@ -87,10 +87,10 @@ public class FractionsToDecimals : MonoBehaviour {
 
 
 
-		answer = (float)firstNum/(float)secondNum;
+		answer = firstNum/secondNum;
 
 		// Rounds to two places, so 2/3 becomes 0.67 and 1/3 becomes 0.33.
-		finalAnswer = Mathf.Round ((float)answer * 100) / 100f;
+		finalAnswer = Mathf.Round (answer * 100) / 100f;
 
 
 
@@ -214,7 +214,7 @@ public class FractionsToDecimals : MonoBehaviour {
 
 		int i = 0;
 
-		fraction [i] = (GameObject)Instantiate (objects, new Vector3 (0, 0, 0), Quaternion.identity);
+		fraction [i] = Instantiate (objects, new Vector3 (0, 0, 0), Quaternion.identity);
 		fractionRenderer [i] = fraction [i].GetComponent<SpriteRenderer> ();
 		fractionRenderer [i].sprite = circleList [fractionNumber];
 		fraction [i].transform.position = new Vector3 (5.1f, 2.5f, 0f);
@@ -251,7 +251,7 @@ public class FractionsToDecimals : MonoBehaviour {
 	{
 
 
-		instructionsText = (GameObject)Instantiate (decimalsInstruction, new Vector3 (0f, 0f, 0f), Quaternion.identity);
+		instructionsText = Instantiate (decimalsInstruction, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 		instructionsTmp = instructionsText.GetComponent<TextMeshPro> ();
 		instructionsTmp.text = "Which decimal is the same as " + firstNum.ToString () + "/" + secondNum.ToString () + "?";
 		instructionsTmp.fontSize = 4.5f;
@@ -270,7 +270,7 @@ public class FractionsToDecimals : MonoBehaviour {
 		for (int i = 0; i < 4; i++) {
 
 	
-			bubble [i] = (GameObject)Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
+			bubble [i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
 			SpriteRenderer sr = bubble [i].GetComponent<SpriteRenderer> ();
 			sr.sprite = buttons;
 			sr.sortingLayerName = "object";
@@ -293,7 +293,7 @@ public class FractionsToDecimals : MonoBehaviour {
 			NewTouch tempScript = bubble [i].GetComponent<NewTouch> ();
 			tempScript.answerNumber = i;
 			tempScript.currentGame = "fractionsToDecimals";
-			bubbleText [i] = (GameObject)Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
+			bubbleText [i] = Instantiate (choicesText, new Vector3 (0f, 0f, 0f), Quaternion.identity);
 			bubbleTmp [i] = bubbleText [i].GetComponent<TextMeshPro> ();
 		
 				// Pads single-digit tenths, so 0.5 shows as "0.50". Among the values generated
@@ -424,7 +424,7 @@ public class FractionsToDecimals : MonoBehaviour {
 
 		}
 
-		MessageDispatcher.SendMessage (this, "QUESTIONOVER", (float)1, 0);
+		MessageDispatcher.SendMessage (this, "QUESTIONOVER", 1f, 0);
 
 		gameDecider.finishQuestion ();
 		gameDecider.decideWhichGame ();

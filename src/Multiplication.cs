@@ -125,7 +125,7 @@ public class Multiplication : MonoBehaviour {
     /// Word problems get size 4 to fit the longer text; bare sums get 7.5.
     /// </summary>
     void createQuestion() {
-        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
         instructionsTmp = instructionsText.GetComponent<TMPro.TextMeshPro>();
         instructionsTmp.text = question;
         if (randomQuestion == 3 || randomQuestion == 4 || randomQuestion == 5 || randomQuestion == 6) {
@@ -144,7 +144,7 @@ public class Multiplication : MonoBehaviour {
     /// </summary>
     void createButtons() {
         for (int i = 0; i < bubble.Length; i++) {
-            bubble[i] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+            bubble[i] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
             SpriteRenderer spriteRenderer = bubble[i].GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = buttons;
             spriteRenderer.sortingLayerName = "object";
@@ -163,7 +163,7 @@ public class Multiplication : MonoBehaviour {
             newTouch.currentGame = "multiplication";
 
 
-            bubbleText[i] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            bubbleText[i] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             bubbleTmp[i] = bubbleText[i].GetComponent<TMPro.TextMeshPro>();
             bubbleTmp[i].text = choices[i].ToString();
             bubbleTmp[i].color = Color.black;

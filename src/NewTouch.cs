@@ -52,26 +52,26 @@ public class NewTouch : MonoBehaviour
 		// GameManager must exist. Components it lacks stay null, which only matters if currentGame
 		// names that game.
 		gameManager = GameObject.Find ("GameManager");
-		multiplication = (Multiplication)gameManager.GetComponent (typeof(Multiplication)) as Multiplication;
-		division = (Division)gameManager.GetComponent (typeof(Division)) as Division;
-		tensesSentences = (TensesSentences)gameManager.GetComponent (typeof(TensesSentences)) as TensesSentences;
-		tensesWords = (TensesWords)gameManager.GetComponent (typeof(TensesWords)) as TensesWords;
-		decimalsLeastGreatest = (DecimalsLeastGreatest)gameManager.GetComponent (typeof(DecimalsLeastGreatest)) as DecimalsLeastGreatest;
-		addDecimals = (AddDecimals)gameManager.GetComponent (typeof(AddDecimals)) as AddDecimals;
-		fractionsToDecimals = (FractionsToDecimals)gameManager.GetComponent (typeof(FractionsToDecimals)) as FractionsToDecimals;
-		decimalsToFractions = (DecimalsToFractions)gameManager.GetComponent (typeof(DecimalsToFractions)) as DecimalsToFractions;
-		perimeterSquare = (PerimeterSquare)gameManager.GetComponent (typeof(PerimeterSquare)) as PerimeterSquare;
-		perimeterRectangle = (PerimeterRectangle)gameManager.GetComponent (typeof(PerimeterRectangle)) as PerimeterRectangle;
-		areaRectangle = (AreaRectangle)gameManager.GetComponent (typeof(AreaRectangle)) as AreaRectangle;
-		areaSquare = (AreaSquare)gameManager.GetComponent (typeof(AreaSquare)) as AreaSquare;
-		areaSmallestGreatest = (AreaSmallestGreatest)gameManager.GetComponent (typeof(AreaSmallestGreatest)) as AreaSmallestGreatest;
-		perimeterIrregularShapes = (PerimeterIrregularShapes)gameManager.GetComponent (typeof(PerimeterIrregularShapes)) as PerimeterIrregularShapes;
-		perimeterSmallestGreatest = (PerimeterSmallestGreatest)gameManager.GetComponent (typeof(PerimeterSmallestGreatest)) as PerimeterSmallestGreatest;
-		identifyAngles = (IdentifyAngles)gameManager.GetComponent (typeof(IdentifyAngles)) as IdentifyAngles;
-		fahrenheit = (Fahrenheit)gameManager.GetComponent (typeof(Fahrenheit)) as Fahrenheit;
-		celsius = (Celsius)gameManager.GetComponent (typeof(Celsius)) as Celsius;
-		volume = (Volume)gameManager.GetComponent (typeof(Volume)) as Volume;
-		partOfSpeech = (PartOfSpeech)gameManager.GetComponent (typeof(PartOfSpeech)) as PartOfSpeech;
+		multiplication = gameManager.GetComponent (typeof(Multiplication)) as Multiplication;
+		division = gameManager.GetComponent (typeof(Division)) as Division;
+		tensesSentences = gameManager.GetComponent (typeof(TensesSentences)) as TensesSentences;
+		tensesWords = gameManager.GetComponent (typeof(TensesWords)) as TensesWords;
+		decimalsLeastGreatest = gameManager.GetComponent (typeof(DecimalsLeastGreatest)) as DecimalsLeastGreatest;
+		addDecimals = gameManager.GetComponent (typeof(AddDecimals)) as AddDecimals;
+		fractionsToDecimals = gameManager.GetComponent (typeof(FractionsToDecimals)) as FractionsToDecimals;
+		decimalsToFractions = gameManager.GetComponent (typeof(DecimalsToFractions)) as DecimalsToFractions;
+		perimeterSquare = gameManager.GetComponent (typeof(PerimeterSquare)) as PerimeterSquare;
+		perimeterRectangle = gameManager.GetComponent (typeof(PerimeterRectangle)) as PerimeterRectangle;
+		areaRectangle = gameManager.GetComponent (typeof(AreaRectangle)) as AreaRectangle;
+		areaSquare = gameManager.GetComponent (typeof(AreaSquare)) as AreaSquare;
+		areaSmallestGreatest = gameManager.GetComponent (typeof(AreaSmallestGreatest)) as AreaSmallestGreatest;
+		perimeterIrregularShapes = gameManager.GetComponent (typeof(PerimeterIrregularShapes)) as PerimeterIrregularShapes;
+		perimeterSmallestGreatest = gameManager.GetComponent (typeof(PerimeterSmallestGreatest)) as PerimeterSmallestGreatest;
+		identifyAngles = gameManager.GetComponent (typeof(IdentifyAngles)) as IdentifyAngles;
+		fahrenheit = gameManager.GetComponent (typeof(Fahrenheit)) as Fahrenheit;
+		celsius = gameManager.GetComponent (typeof(Celsius)) as Celsius;
+		volume = gameManager.GetComponent (typeof(Volume)) as Volume;
+		partOfSpeech = gameManager.GetComponent (typeof(PartOfSpeech)) as PartOfSpeech;
 
 	}
 
@@ -88,7 +88,7 @@ public class NewTouch : MonoBehaviour
 
 			// Read on each tap rather than in Start, because the correct answer changes with every
 			// question.
-			answerVars2 = (AnswerVars)gameManager.GetComponent (typeof(AnswerVars)) as AnswerVars;
+			answerVars2 = gameManager.GetComponent (typeof(AnswerVars)) as AnswerVars;
 			correctAnswer = answerVars2.correctAnswer;
 		
 			print (answerNumber + " " + correctAnswer);

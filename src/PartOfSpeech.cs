@@ -179,7 +179,7 @@ public class PartOfSpeech : MonoBehaviour {
     }
 
     void createInstructions() {
-        wordType = (GameObject)Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
+        wordType = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
         wordTypeTmp = wordType.GetComponent<TextMeshPro>();
         // This label's text is later compared with wordList entries in checkAnswer, so it must
         // hold the bare part-of-speech name.
@@ -204,7 +204,7 @@ public class PartOfSpeech : MonoBehaviour {
     void createWords() {
 
         for (int k = 0; k < 4; k++) {
-            wordsText[k] = (GameObject)Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
+            wordsText[k] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             wordsTmp[k] = wordsText[k].GetComponent<TextMeshPro>();
             wordsTmp[k].text = wordList[chosenWords[k]][0];
             wordsTmp[k].color = Color.black;
@@ -261,7 +261,7 @@ public class PartOfSpeech : MonoBehaviour {
     }
 
     void createScoreAndTimer() {
-        scoreText = (GameObject)Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
+        scoreText = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
         scoreTmp = scoreText.GetComponent<TextMeshPro>();
         scoreTmp.text = "Score: " + score.ToString();
         scoreTmp.enableWordWrapping = false;
@@ -273,7 +273,7 @@ public class PartOfSpeech : MonoBehaviour {
         if (MainAppManager.Instance.getLevel() == 0) {
             numTime = 60;
 
-            timerText = (GameObject)Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
+            timerText = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             timerTmp = timerText.GetComponent<TextMeshPro>();
             timerTmp.text = "Time: " + numTime.ToString();
             timerTmp.GetComponent<TextMeshPro>().alignment = TextAlignmentOptions.Left;
@@ -281,7 +281,7 @@ public class PartOfSpeech : MonoBehaviour {
             timerTmp.fontStyle = FontStyles.Bold;
             timerText.transform.position = new Vector3(1.2f, 1.66f, 0f);
 
-            goodJobText = (GameObject)Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
+            goodJobText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
             goodJobTmp = goodJobText.GetComponent<TextMeshPro>();
             goodJobTmp.text = "Good Job!";
             goodJobTmp.enableAutoSizing = false;

@@ -9,7 +9,7 @@ public class PausePlay : MonoBehaviour {
 	void Start () 
 	{
 		gameManager = GameObject.Find ("GameManager");
-		partOfSpeech = (PartOfSpeech)gameManager.GetComponent (typeof(PartOfSpeech)) as PartOfSpeech;
+		partOfSpeech = gameManager.GetComponent (typeof(PartOfSpeech)) as PartOfSpeech;
 	}
 		
 	/// <summary>

@@ -64,7 +64,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 	int positionOfAnswer;
 
 	void Start () {
-		gameDecider = gameObject.GetComponent<GameDecider>() as GameDecider;
+		gameDecider = gameObject.GetComponent<GameDecider>();
 	}
 
 	
@@ -166,7 +166,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 	void createShape(){
 		if(shapeKind == 0){
 			shape = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
-			SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>() as SpriteRenderer;
+			SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>();
 			shapeSprite.sprite = shapeImage;
 			shapeSprite.color = Color.blue;
 			// The label positions below are offsets from this position, so it must be set before
@@ -198,7 +198,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 
 		if(shapeKind == 1){
 			shape = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
-			SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>() as SpriteRenderer;
+			SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>();
 			shapeSprite.sprite = shapeImage2;
 			shapeSprite.color = Color.blue;
 			// The label offsets below depend on this position being set first.
@@ -248,7 +248,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 	void createButtons (){
 		for (int i = 0; i < button.Length; i++) {
 			button [i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
-			SpriteRenderer buttonSprite = button [i].GetComponent<SpriteRenderer> () as SpriteRenderer;
+			SpriteRenderer buttonSprite = button [i].GetComponent<SpriteRenderer> ();
 			buttonSprite.sprite = buttonImage;
 			// The collider is twice the RectTransform width. The prefab needs a RectTransform, and
 			// the z value is dropped when the size becomes a Vector2.

@@ -55,7 +55,7 @@ public class PerimeterRectangle : MonoBehaviour {
 	int positionOfAnswer;
 
 	void Start () {
-		gameDecider = gameObject.GetComponent<GameDecider>() as GameDecider;
+		gameDecider = gameObject.GetComponent<GameDecider>();
 	}
 
 	
@@ -124,7 +124,7 @@ public class PerimeterRectangle : MonoBehaviour {
 		//Rectangle
 
 		shape = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
-		SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>() as SpriteRenderer;
+		SpriteRenderer shapeSprite = shape.GetComponent<SpriteRenderer>();
 		shapeSprite.sprite = shapeImage;
 		shapeSprite.color = Color.blue;
 		// The labels below are placed relative to this position.
@@ -167,7 +167,7 @@ public class PerimeterRectangle : MonoBehaviour {
 	void createButtons (){
 		for (int i = 0; i < button.Length; i++) {
 			button [i] = Instantiate (objects, new Vector3 (4.1f, 4.6f, 0f), Quaternion.identity);
-			SpriteRenderer buttonSprite = button [i].GetComponent<SpriteRenderer> () as SpriteRenderer;
+			SpriteRenderer buttonSprite = button [i].GetComponent<SpriteRenderer> ();
 			buttonSprite.sprite = buttonImage;
 			// The collider is twice the RectTransform width; the z value is dropped when the size
 			// becomes a Vector2.

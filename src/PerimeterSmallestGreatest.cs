@@ -218,7 +218,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 	}
 
 	void createQuestion(){
-		instructionsText = Instantiate (objectText, new Vector3 (0,0,0), Quaternion.identity) as GameObject;
+		instructionsText = Instantiate (objectText, new Vector3 (0,0,0), Quaternion.identity);
 		instructionsTmp = instructionsText.GetComponent<TextMeshPro> ();
 		instructionsTmp.text = "Which shape has the "+type[typeNum]+" perimeter?";
 		instructionsTmp.enableAutoSizing = false;
@@ -235,7 +235,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 	/// </summary>
 	void createShape(int randomShape, float posX, float posY){
 		if (randomShape==0){
-			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity) as GameObject;
+			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity);
 			SpriteRenderer src = shape[shapeCount].GetComponent<SpriteRenderer>();
 			src.sprite = shapeImage2;
 			src.color = Color.blue;
@@ -254,7 +254,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			else if(shapeCount==3){
 				src.color = Color.yellow;
 			}
-			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp[shapeCount] = value[shapeCount].GetComponent<TextMeshPro>();
 			// All four sides of the square show the same length.
 			valueTmp[shapeCount].text = firstNum[shapeCount] + " cm";
@@ -263,7 +263,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x,shape[shapeCount].transform.position.y + 1.65f, 0);
 			value[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp2[shapeCount] = value2[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp2[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp2[shapeCount].fontSize = 4.5f;
@@ -271,7 +271,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value2[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x,shape[shapeCount].transform.position.y - 1.65f, 0);
 			value2[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp3[shapeCount] = value3[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp3[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp3[shapeCount].fontSize = 4.5f;
@@ -279,7 +279,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value3[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x - 2,shape[shapeCount].transform.position.y, 0);
 			value3[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp4[shapeCount] = value4[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp4[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp4[shapeCount].fontSize = 4.5f;
@@ -287,7 +287,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value4[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x + 2,shape[shapeCount].transform.position.y, 0);
 			value4[shapeCount].transform.parent = shape[shapeCount].transform;
 		}else if(randomShape==1){
-			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity) as GameObject;
+			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity);
 			SpriteRenderer src = shape[shapeCount].GetComponent<SpriteRenderer>();
 			src.sprite = shapeImage;
 			src.color = Color.blue;
@@ -305,7 +305,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 				src.color = Color.yellow;
 			}
 
-			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp[shapeCount] = value[shapeCount].GetComponent<TextMeshPro>();
 			// The top and bottom labels show the longer side, and the left and right labels show
 			// the shorter one.
@@ -315,7 +315,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x,shape[shapeCount].transform.position.y + 1.65f, 0);
 			value[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp2[shapeCount] = value2[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp2[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp2[shapeCount].fontSize = 4.5f;
@@ -323,7 +323,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value2[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x,shape[shapeCount].transform.position.y - 1.65f, 0);
 			value2[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp3[shapeCount] = value3[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp3[shapeCount].text = secondNum[shapeCount] + " cm";
 			valueTmp3[shapeCount].fontSize = 4.5f;
@@ -331,7 +331,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value3[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x - 2.75f,shape[shapeCount].transform.position.y, 0);
 			value3[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp4[shapeCount] = value4[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp4[shapeCount].text = secondNum[shapeCount] + " cm";
 			valueTmp4[shapeCount].fontSize = 4.5f;
@@ -340,13 +340,13 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value4[shapeCount].transform.parent = shape[shapeCount].transform;
 		}
 		else if(randomShape==2){
-			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity) as GameObject;
+			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity);
 			SpriteRenderer src = shape[shapeCount].GetComponent<SpriteRenderer>();
 			src.sprite = shapeImage3;
 			src.color = Color.blue;
 			shape[shapeCount].transform.position = new Vector3(posX,posY,0);
 
-			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp[shapeCount] = value[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp[shapeCount].fontSize = 4f;
@@ -354,7 +354,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x + 1.1f,shape[shapeCount].transform.position.y + 1.1f, 0);
 			value[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp2[shapeCount] = value2[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp2[shapeCount].text = secondNum[shapeCount] + " cm";
 			valueTmp2[shapeCount].fontSize = 4f;
@@ -362,7 +362,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value2[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x - 1.5f,shape[shapeCount].transform.position.y, 0);
 			value2[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp3[shapeCount] = value3[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp3[shapeCount].text = thirdNum[shapeCount] + " cm";
 			valueTmp3[shapeCount].fontSize = 4f;
@@ -371,13 +371,13 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value3[shapeCount].transform.parent = shape[shapeCount].transform;
 		}
 		else {
-			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity) as GameObject;
+			shape[shapeCount] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity);
 			SpriteRenderer src = shape[shapeCount].GetComponent<SpriteRenderer>();
 			src.sprite = shapeImage4;
 			src.color = Color.blue;
 			shape[shapeCount].transform.position = new Vector3(posX,posY,0);
 
-			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp[shapeCount] = value[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp[shapeCount].text = firstNum[shapeCount] + " cm";
 			valueTmp[shapeCount].fontSize = 4f;
@@ -385,7 +385,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x + 1f,shape[shapeCount].transform.position.y + 1.1f, 0);
 			value[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value2[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp2[shapeCount] = value2[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp2[shapeCount].text = secondNum[shapeCount] + " cm";
 			valueTmp2[shapeCount].fontSize = 4f;
@@ -393,7 +393,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value2[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x+1.95f,shape[shapeCount].transform.position.y - .5f, 0);
 			value2[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value3[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp3[shapeCount] = value3[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp3[shapeCount].text = thirdNum[shapeCount] + " cm";
 			valueTmp3[shapeCount].fontSize = 4f;
@@ -401,7 +401,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value3[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x +1.4f,shape[shapeCount].transform.position.y -1.25f, 0);
 			value3[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value4[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp4[shapeCount] = value4[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp4[shapeCount].text = fourthNum[shapeCount] + " cm";
 			valueTmp4[shapeCount].fontSize = 4f;
@@ -409,7 +409,7 @@ public class PerimeterSmallestGreatest : MonoBehaviour {
 			value4[shapeCount].transform.position = new Vector3(shape[shapeCount].transform.position.x - .5f,shape[shapeCount].transform.position.y - 1.3f, 0);
 			value4[shapeCount].transform.parent = shape[shapeCount].transform;
 
-			value5[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			value5[shapeCount] = Instantiate(choicesText, new Vector3(0,0,0), Quaternion.identity);
 			valueTmp5[shapeCount] = value5[shapeCount].GetComponent<TextMeshPro>();
 			valueTmp5[shapeCount].text = fifthNum[shapeCount] + " cm";
 			valueTmp5[shapeCount].fontSize = 4f;

@@ -188,7 +188,7 @@ public class SentenceJumble : MonoBehaviour {
 
             iTween.ScaleTo(button[i], iTween.Hash("x", 1.3f, "y", 1.1f, "default", 0.1, "time", 0.5f));
 
-            buttonText[i] = (GameObject)Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
+            buttonText[i] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             buttonTmp[i] = buttonText[i].GetComponent<TextMeshPro>();
             buttonTmp[i].text = sentences[sentenceNum][i];
             buttonTmp[i].enableAutoSizing = false;

@@ -193,7 +193,7 @@ public class TensesWords : MonoBehaviour
 
 	void createQuestion()
     {
-        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
         instructionsTmp = instructionsText.GetComponent<TextMeshPro>();
         instructionsTmp.text = sentences[questionNum][0];
         instructionsTmp.fontSize = 6;
@@ -205,7 +205,7 @@ public class TensesWords : MonoBehaviour
     {
         for (int i = 0; i < button.Length; i++)
         {
-            button[i] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+            button[i] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
             SpriteRenderer butSprite = button[i].GetComponent<SpriteRenderer>();
 
             butSprite.sprite = buttonImage;
@@ -231,7 +231,7 @@ public class TensesWords : MonoBehaviour
             }
 
             // Button text creation
-            buttonText[i] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            buttonText[i] = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             buttonTmp[i] = buttonText[i].GetComponent<TextMeshPro>();
             buttonTmp[i].text = sentences[questionNum][randomOrder[i]+1];
             buttonTmp[i].enableAutoSizing = false;

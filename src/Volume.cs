@@ -116,7 +116,7 @@ public class Volume : MonoBehaviour {
     }
 
     void createQuestion() {
-        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        instructionsText = Instantiate(objectText, new Vector3(0, 0, 0), Quaternion.identity);
         instructionsTmp = instructionsText.GetComponent<TMPro.TextMeshPro>();
 
         // Singular "cup" only for exactly 1.
@@ -139,7 +139,7 @@ public class Volume : MonoBehaviour {
     void createContainer(float posX, float posY, int index) {
         containerObjects[index] = new GameObject("containerObjects");
 
-        container[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        container[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer containerSpriteRenderer = container[index].GetComponent<SpriteRenderer>();
         containerSpriteRenderer.sprite = spriteList[0];
         container[index].transform.position = new Vector3(posX, posY, 0f);
@@ -149,7 +149,7 @@ public class Volume : MonoBehaviour {
         // the label.
         container[index].GetComponent<BoxCollider2D>().enabled = false;
 
-        containerLabel[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        containerLabel[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer labelSpriteRenderer = containerLabel[index].GetComponent<SpriteRenderer>();
         labelSpriteRenderer.sprite = spriteList[1];
         // z = -1 keeps the label in front of the beaker.
@@ -168,7 +168,7 @@ public class Volume : MonoBehaviour {
         empty[index] = new GameObject("empty");
         empty[index].transform.position = new Vector3(container[index].transform.position.x, container[index].transform.position.y - 1f, 0);
 
-        water[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        water[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer waterSpriteRenderer = water[index].GetComponent<SpriteRenderer>();
         waterSpriteRenderer.sprite = spriteList[2];
         water[index].transform.position = new Vector3(container[index].transform.position.x + 0.1f, container[index].transform.position.y - 0.150f, 0);
@@ -176,7 +176,7 @@ public class Volume : MonoBehaviour {
         water[index].transform.parent = empty[index].transform;
         water[index].GetComponent<BoxCollider2D>().enabled = false;
 
-        waterBase[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity) as GameObject;
+        waterBase[index] = Instantiate(objects, new Vector3(4.1f, 4.6f, 0f), Quaternion.identity);
         SpriteRenderer waterBaseSpriteRenderer = waterBase[index].GetComponent<SpriteRenderer>();
         waterBaseSpriteRenderer.sprite = spriteList[3];
         waterBase[index].transform.position = new Vector3(container[index].transform.position.x + 0.1f, container[index].transform.position.y - 1.017f, 0);
