@@ -186,7 +186,7 @@ public class PartOfSpeech : MonoBehaviour {
         wordTypeTmp.text = wordList[chosenWords[chosenNumber]][1];
         wordTypeTmp.fontStyle = FontStyles.Bold;
         wordTypeTmp.color = Color.black;
-        wordTypeTmp.GetComponent<TextMeshPro>().alignment = TextAlignmentOptions.Right;
+        wordTypeTmp.alignment = TextAlignmentOptions.Right;
         wordType.transform.position = new Vector3(9f, 2f, 0f);
 
         string a = "Tap a ";
@@ -265,7 +265,7 @@ public class PartOfSpeech : MonoBehaviour {
         scoreTmp = scoreText.GetComponent<TextMeshPro>();
         scoreTmp.text = "Score: " + score.ToString();
         scoreTmp.enableWordWrapping = false;
-        scoreTmp.GetComponent<TextMeshPro>().alignment = TextAlignmentOptions.Left;
+        scoreTmp.alignment = TextAlignmentOptions.Left;
         scoreTmp.color = Color.black;
         scoreTmp.fontStyle = FontStyles.Bold;
         scoreText.transform.position = new Vector3(1.2f, 6.32f, 0f);
@@ -276,7 +276,7 @@ public class PartOfSpeech : MonoBehaviour {
             timerText = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
             timerTmp = timerText.GetComponent<TextMeshPro>();
             timerTmp.text = "Time: " + numTime.ToString();
-            timerTmp.GetComponent<TextMeshPro>().alignment = TextAlignmentOptions.Left;
+            timerTmp.alignment = TextAlignmentOptions.Left;
             timerTmp.color = Color.black;
             timerTmp.fontStyle = FontStyles.Bold;
             timerText.transform.position = new Vector3(1.2f, 1.66f, 0f);
@@ -310,7 +310,6 @@ public class PartOfSpeech : MonoBehaviour {
         // 2D, so the z value is dropped.
         playBtn.GetComponent<BoxCollider2D>().size = new Vector3(playBtn.GetComponent<RectTransform>().rect.width * 1.5f, playBtn.GetComponent<RectTransform>().rect.height * 1.5f, -1);
         playBtn.AddComponent<PausePlay>();
-        PausePlay script = playBtn.GetComponent<PausePlay>();
 
 
         pauseBtn = GameObject.Instantiate(objects, new Vector3(4.1f, 4.6f, 0), Quaternion.identity);
@@ -320,7 +319,6 @@ public class PartOfSpeech : MonoBehaviour {
         pauseBtn.transform.localScale = new Vector3(0.55f, 0.55f, 0);
         pauseBtn.GetComponent<BoxCollider2D>().size = new Vector3(pauseBtn.GetComponent<RectTransform>().rect.width * 1.5f, pauseBtn.GetComponent<RectTransform>().rect.height * 1.5f, -1);
         pauseBtn.AddComponent<PausePlay>();
-        PausePlay script2 = pauseBtn.GetComponent<PausePlay>();
     }
 
     public void pausePlayFunction() {
