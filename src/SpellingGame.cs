@@ -29,13 +29,13 @@ public class SpellingGame : MonoBehaviour
     /// </summary>
     string[] spellingWords = { "about", "above", "airplane", "almost", "along", "always", "around", "because", "been", "before", "began", "begin", "below", "best", "better", "between", "birthday", "body", "book", "both", "bring", "call", "carry", "children", "city", "clean", "close", "cloud", "cold", "color", "country", "crowd", "decimal", "desert", "division", "does", "done", "draw", "drink", "earth", "electric", "energy", "engine", "enough", "every", "everyone", "example", "face", "fall", "family", "fast", "father", "field", "first", "flower", "food", "found", "fraction", "free", "full", "gave", "giraffe", "girls", "goes", "ground", "group", "grow", "hard", "head", "hear", "hexagon", "hold", "however", "hurt", "idea", "jump", "keep", "kind", "last", "late", "laugh", "learn", "leave", "left", "life", "light", "list", "long", "machine", "made", "many", "might", "mile", "mist", "mountain", "much", "music", "myself", "natural", "near", "never", "next", "night", "often", "once", "only", "open", "paper", "pick", "plant", "position", "pull", "read", "real", "return", "right", "river", "rock", "round", "school", "seal", "second", "seen", "serve", "shall", "shouted", "show", "shut", "side", "sing", "sleep", "small", "someone", "song", "start", "state", "stop", "tell", "their", "these", "third", "those", "thought", "tiger", "today", "together", "took", "town", "turned", "until", "upon", "very", "walk", "warm", "wash", "watch", "weak", "week", "which", "while", "wish", "work", "world", "worth", "would", "write", "young", "your" };
     GameObject groupObject;
-    GameObject replyBtn;
+    GameObject replayBtn;
     GameObject[] letterBg;
     GameObject[] toDragLetters;
     GameObject[] passLetters;
     int[] referenceNum;
-    float[] disTance;
-    int numWords;
+    float[] distance;
+    int numLetters;
     int totalLetterLength;
     int correctLetter;
     public string letterAudio;
@@ -60,113 +60,113 @@ public class SpellingGame : MonoBehaviour
     /// </summary>
     public int letterReturn(string letter)
     {
-        int letterPost = 0;
+        int letterPos = 0;
 
         if (letter == "a")
         {
-            letterPost = 0;
+            letterPos = 0;
         }
         else if (letter == "b")
         {
-            letterPost = 1;
+            letterPos = 1;
         }
         else if (letter == "c")
         {
-            letterPost = 2;
+            letterPos = 2;
         }
         else if (letter == "d")
         {
-            letterPost = 3;
+            letterPos = 3;
         }
         else if (letter == "e")
         {
-            letterPost = 4;
+            letterPos = 4;
         }
         else if (letter == "f")
         {
-            letterPost = 5;
+            letterPos = 5;
         }
         else if (letter == "g")
         {
-            letterPost = 6;
+            letterPos = 6;
         }
         else if (letter == "h")
         {
-            letterPost = 7;
+            letterPos = 7;
         }
         else if (letter == "i")
         {
-            letterPost = 8;
+            letterPos = 8;
         }
         else if (letter == "j")
         {
-            letterPost = 9;
+            letterPos = 9;
         }
         else if (letter == "k")
         {
-            letterPost = 10;
+            letterPos = 10;
         }
         else if (letter == "l")
         {
-            letterPost = 11;
+            letterPos = 11;
         }
         else if (letter == "m")
         {
-            letterPost = 12;
+            letterPos = 12;
         }
         else if (letter == "n")
         {
-            letterPost = 13;
+            letterPos = 13;
         }
         else if (letter == "o")
         {
-            letterPost = 14;
+            letterPos = 14;
         }
         else if (letter == "p")
         {
-            letterPost = 15;
+            letterPos = 15;
         }
         else if (letter == "q")
         {
-            letterPost = 16;
+            letterPos = 16;
         }
         else if (letter == "r")
         {
-            letterPost = 17;
+            letterPos = 17;
         }
         else if (letter == "s")
         {
-            letterPost = 18;
+            letterPos = 18;
         }
         else if (letter == "t")
         {
-            letterPost = 19;
+            letterPos = 19;
         }
         else if (letter == "u")
         {
-            letterPost = 20;
+            letterPos = 20;
         }
         else if (letter == "v")
         {
-            letterPost = 21;
+            letterPos = 21;
         }
         else if (letter == "w")
         {
-            letterPost = 22;
+            letterPos = 22;
         }
         else if (letter == "x")
         {
-            letterPost = 23;
+            letterPos = 23;
         }
         else if (letter == "y")
         {
-            letterPost = 24;
+            letterPos = 24;
         }
         else if (letter == "z")
         {
-            letterPost = 25;
+            letterPos = 25;
         }
-        return letterPost;
+        return letterPos;
     }
 
     void Start()
@@ -188,35 +188,35 @@ public class SpellingGame : MonoBehaviour
 		// totalWord indexes spellingWords and is also handed to the replay button as its
 		// audioNumber.
 		totalWord = UnityEngine.Random.Range(0, spellingWords.Length);
-        replyBtn = new GameObject("replaybtn");
-        replyBtn.AddComponent<BoxCollider2D>();
-        replyBtn.AddComponent<SpriteRenderer>();
-        SpriteRenderer replySprite = replyBtn.GetComponent<SpriteRenderer>();
+        replayBtn = new GameObject("replaybtn");
+        replayBtn.AddComponent<BoxCollider2D>();
+        replayBtn.AddComponent<SpriteRenderer>();
+        SpriteRenderer replaySprite = replayBtn.GetComponent<SpriteRenderer>();
         // imageList must hold at least three sprites: index 2 is the replay button and index 1 is
         // the letter slot background.
-        replySprite.sprite = imageList[2];
+        replaySprite.sprite = imageList[2];
         // The replay button's own SpellingGame copy makes a click on it replay the queued question
         // audio.
-        replyBtn.AddComponent<SpellingGame>();
-        SpellingGame replyingame = replyBtn.GetComponent<SpellingGame>();
-        replyingame.audioNumber = totalWord;
-        replyingame.audiotype = "replay";
-        replyBtn.transform.position = new Vector3(.72f, 5.85f, -1f);
-        replyBtn.transform.localScale = new Vector3(.6f, .6f, -1f);
-        numWords = spellingWords[totalWord].Length;
-        replyBtn.transform.parent = groupObject.transform;
-        letterBg = new GameObject[numWords];
-        toDragLetters = new GameObject[numWords];
+        replayBtn.AddComponent<SpellingGame>();
+        SpellingGame replayGame = replayBtn.GetComponent<SpellingGame>();
+        replayGame.audioNumber = totalWord;
+        replayGame.audiotype = "replay";
+        replayBtn.transform.position = new Vector3(.72f, 5.85f, -1f);
+        replayBtn.transform.localScale = new Vector3(.6f, .6f, -1f);
+        numLetters = spellingWords[totalWord].Length;
+        replayBtn.transform.parent = groupObject.transform;
+        letterBg = new GameObject[numLetters];
+        toDragLetters = new GameObject[numLetters];
         // A question is complete when correctLetter reaches this count.
-        totalLetterLength = numWords;
-        passLetters = new GameObject[numWords];
-        disTance = new float[numWords];
-        referenceNum = new int[numWords];
+        totalLetterLength = numLetters;
+        passLetters = new GameObject[numLetters];
+        distance = new float[numLetters];
+        referenceNum = new int[numLetters];
         // Ten slots, one per scatter spot. -1 never equals a Range result, so unfilled slots never
         // reject a pick.
         randomPos = new int[] { -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };   
         //check randomness of the choices
-        for (int addLetter = 0; addLetter < numWords; addLetter++)
+        for (int addLetter = 0; addLetter < numLetters; addLetter++)
         {
             int randomPosAssign;
             // Draws again until the spot is unused, so no two letters start on the same spot. For
@@ -233,39 +233,39 @@ public class SpellingGame : MonoBehaviour
         print(spellingWords[totalWord]);
         StartCoroutine(QuestionAnswerAudio.playQuestion());
         // To set up background and letters
-        for (int i = 0; i < numWords; i++)
+        for (int i = 0; i < numLetters; i++)
         {
-            // The layout depends only on numWords, so picking it inside the loop gives the same
+            // The layout depends only on numLetters, so picking it inside the loop gives the same
             // array on every pass.
-            if (numWords == 3)
+            if (numLetters == 3)
             {
                 xPos = new float[] { 3.85f, 5.12f, 6.39f};
             }
-            else if (numWords == 4)
+            else if (numLetters == 4)
             {
                 xPos = new float[] { 3.3f, 4.57f, 5.84f, 7.11f };
             }
-            else if (numWords == 5)
+            else if (numLetters == 5)
             {
                 xPos = new float[] { 2.58f, 3.85f, 5.12f, 6.39f, 7.66f };
             }
-            else if (numWords == 6)
+            else if (numLetters == 6)
             {
                 xPos = new float[] { 2.03f, 3.3f, 4.57f, 5.84f, 7.11f, 8.38f };
             }
-            else if (numWords == 7)
+            else if (numLetters == 7)
             {
                 xPos = new float[] { 1.72f, 2.84f, 3.98f, 5.12f, 6.26f, 7.4f, 8.54f };
             }
-            else if (numWords == 8)
+            else if (numLetters == 8)
             {
                 xPos = new float[] { 1.09f, 2.26f, 3.43f, 4.6f, 5.77f, 6.94f, 8.11f, 9.28f };
             }
-            else if (numWords == 9)
+            else if (numLetters == 9)
             {
                 xPos = new float[] { 0.98f, 2.04f, 3.1f, 4.16f, 5.22f, 6.28f, 7.34f, 8.4f, 9.46f };
             }
-            else if (numWords == 10)
+            else if (numLetters == 10)
             {
                 xPos = new float[] { 0.71f, 1.7f, 2.69f, 3.68f, 4.67f, 5.66f, 6.65f, 7.64f, 8.63f, 9.62f };
             }
@@ -277,15 +277,15 @@ public class SpellingGame : MonoBehaviour
             letterBg[i].transform.position = new Vector3(xPos[i], 4.6f, 0f);
             // Longer words use smaller slots so the row fits; checkPosition scales a placed letter
             // to match.
-            if (numWords == 7 || numWords == 8)
+            if (numLetters == 7 || numLetters == 8)
             {
                 letterBg[i].transform.localScale = new Vector3(0.85f, 0.85f, 0f);
             }
-            else if (numWords == 9)
+            else if (numLetters == 9)
             {
                 letterBg[i].transform.localScale = new Vector3(0.75f, 0.75f, 0f);
             }
-            else if (numWords == 10)
+            else if (numLetters == 10)
             {
                 letterBg[i].transform.localScale = new Vector3(0.71f, 0.71f, 0f);
             }
@@ -299,9 +299,9 @@ public class SpellingGame : MonoBehaviour
             // Each letter carries its own SpellingGame copy with audiotype "letter"; OnMouseDown
             // ignores that type.
             toDragLetters[i].AddComponent<SpellingGame>();
-            SpellingGame letterAudipo = toDragLetters[i].GetComponent<SpellingGame>();
-            letterAudipo.letterAudio = spellingWords[totalWord].Substring(i, 1);
-            letterAudipo.audiotype = "letter";
+            SpellingGame letterGame = toDragLetters[i].GetComponent<SpellingGame>();
+            letterGame.letterAudio = spellingWords[totalWord].Substring(i, 1);
+            letterGame.audiotype = "letter";
             
             toDragLetters[i].AddComponent<SpriteRenderer>();
             SpriteRenderer dragSprite = toDragLetters[i].GetComponent<SpriteRenderer>();
@@ -328,26 +328,26 @@ public class SpellingGame : MonoBehaviour
     public void checkPosition(int letterNumber)
     {
         bool wrongSlot = false;
-        for(int checkNearest = 0; checkNearest < numWords; checkNearest++)
+        for(int checkNearest = 0; checkNearest < numLetters; checkNearest++)
         {
             if (letterBg[checkNearest] != null)
             {
-                disTance[checkNearest] = Vector2.Distance(letterBg[checkNearest].transform.position, toDragLetters[letterNumber].transform.position);
-                if (disTance[checkNearest] < 1f)
+                distance[checkNearest] = Vector2.Distance(letterBg[checkNearest].transform.position, toDragLetters[letterNumber].transform.position);
+                if (distance[checkNearest] < 1f)
                 {
                 //Check if par of spelling word
                     if (spellingWords[totalWord].Substring(checkNearest, 1) == spellingWords[totalWord].Substring(letterNumber, 1) && letterBg[checkNearest].GetComponent<Renderer>().enabled)
                     {
                         // Same size steps as the slot backgrounds set in SetupQuestion.
-                        if (numWords == 7 || numWords == 8)
+                        if (numLetters == 7 || numLetters == 8)
                         {
                             toDragLetters[letterNumber].transform.localScale = new Vector3(0.95f, 0.95f, 0f);
                         }
-                        else if (numWords == 9)
+                        else if (numLetters == 9)
                         {
                             toDragLetters[letterNumber].transform.localScale = new Vector3(0.85f, 0.85f, 0f);
                         }
-                        else if (numWords == 10)
+                        else if (numLetters == 10)
                         {
                             toDragLetters[letterNumber].transform.localScale = new Vector3(0.81f, 0.81f, 0f);
                         }
@@ -393,10 +393,10 @@ public class SpellingGame : MonoBehaviour
         {
             SoundEffectsAudio.playPositiveAudio();
             gameDecider.finishQuestion();
-            // Runs numWords + 1 times. Pass 0 does nothing in startCounting, and pass k animates
+            // Runs numLetters + 1 times. Pass 0 does nothing in startCounting, and pass k animates
             // the letter in slot k-1. For "book" the letters bob at 4, 5, 6 and 7 s, the whole
             // word plays at 9 s, and the board is destroyed at 12 s.
-            for (int letterCounting = 0; letterCounting <= numWords; letterCounting++)
+            for (int letterCounting = 0; letterCounting <= numLetters; letterCounting++)
             {
                 if (letterCounting == 0)
                 {
@@ -424,7 +424,7 @@ public class SpellingGame : MonoBehaviour
     }
 
     /// <summary>
-    /// num 0 is a no-op. For num 1..numWords, waits num + 3 seconds, bobs the letter and speaks
+    /// num 0 is a no-op. For num 1..numLetters, waits num + 3 seconds, bobs the letter and speaks
     /// letter num-1; the last one then speaks the whole word and schedules teardown.
     /// </summary>
     IEnumerator startCounting(GameObject obj, int num)
@@ -434,7 +434,7 @@ public class SpellingGame : MonoBehaviour
             
         }
        
-        else if (num <= numWords)
+        else if (num <= numLetters)
         {
             yield return new WaitForSeconds(1f*num+3f);
             // Both tweens read y before either moves, so the second one returns the letter exactly
@@ -442,7 +442,7 @@ public class SpellingGame : MonoBehaviour
             iTween.MoveTo(obj, iTween.Hash("y", obj.transform.position.y + 0.3f, "delay", 0, "time", 0.5f));
             iTween.MoveTo(obj, iTween.Hash("y", obj.transform.position.y, "delay", 0.5f, "time", 0.5f));
             QuestionAnswerAudio.playSpellingLetters(spellingWords[totalWord].Substring(num-1, 1), "letters");
-            if (num == numWords)
+            if (num == numLetters)
             {
                 yield return new WaitForSeconds(2f);
                 QuestionAnswerAudio.playSpellingLetters(spellingWords[totalWord], "word");
