@@ -101,15 +101,15 @@ public class AreaSquare : MonoBehaviour
                 // Distractors come from 1..99 and differ from the answer and from every slot
                 // filled so far, so all four buttons show distinct numbers. They need not be
                 // perfect squares.
-                int test;
+                int distractor;
                 do
                 {
-                    test = UnityEngine.Random.Range(lowNumber, highNumber);
+                    distractor = UnityEngine.Random.Range(lowNumber, highNumber);
                 }
 
-                while (test == answer || test == choices[0] || test == choices[1] || test == choices[2] || test == choices[3]);
+                while (distractor == answer || distractor == choices[0] || distractor == choices[1] || distractor == choices[2] || distractor == choices[3]);
 
-                choices[i] = test;
+                choices[i] = distractor;
             }
         }
 

@@ -221,9 +221,9 @@ public class FractionsToDecimals : MonoBehaviour {
 		fraction [i].AddComponent<BoxCollider2D> ();
 
 		fraction [i].AddComponent<NewTouch> ();
-			NewTouch tempScriptNO = fraction [i].GetComponent<NewTouch> ();
-			tempScriptNO.numberBtn = i;
-			tempScriptNO.currentGame = "fraction";
+			NewTouch fractionTouch = fraction [i].GetComponent<NewTouch> ();
+			fractionTouch.numberBtn = i;
+			fractionTouch.currentGame = "fraction";
 
 		// Gives 1..3, so the tint is red, green or blue.
 		int num=UnityEngine.Random.Range(1,4);

@@ -28,7 +28,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 	int secondNum;
 	int thirdNum;
 	int fourthNum;
-	int fiftNum;
+	int fifthNum;
 
 	/// <summary>
 	/// SetupQuestion swaps these for four-slot arrays before any button is built, so createButtons
@@ -103,18 +103,18 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 			// All five sides are redrawn until every one differs, so no two labels repeat.
 			do{
 				// secondNum is below firstNum and thirdNum is below secondNum. fourthNum starts at
-				// secondNum and fiftNum starts at firstNum, each at most 9 higher. For example,
+				// secondNum and fifthNum starts at firstNum, each at most 9 higher. For example,
 				// 40, 35, 28, 39 and 45 give a perimeter of 187.
 				firstNum = UnityEngine.Random.Range(lowNumber, highNumber);
 				secondNum = UnityEngine.Random.Range(firstNum - 10, firstNum);
 				thirdNum = UnityEngine.Random.Range(secondNum - 10, secondNum);
 				fourthNum = UnityEngine.Random.Range(secondNum, secondNum + 10);
-				fiftNum = UnityEngine.Random.Range(firstNum, firstNum + 10);
+				fifthNum = UnityEngine.Random.Range(firstNum, firstNum + 10);
 
-				answer = firstNum + secondNum + thirdNum + fourthNum + fiftNum;
-			}while(firstNum == secondNum || firstNum == thirdNum || firstNum == fourthNum || firstNum == fiftNum 
-				|| secondNum == thirdNum || secondNum == fourthNum || secondNum == fiftNum || thirdNum == fourthNum 
-				|| thirdNum == fiftNum || fourthNum == fiftNum);
+				answer = firstNum + secondNum + thirdNum + fourthNum + fifthNum;
+			}while(firstNum == secondNum || firstNum == thirdNum || firstNum == fourthNum || firstNum == fifthNum 
+				|| secondNum == thirdNum || secondNum == fourthNum || secondNum == fifthNum || thirdNum == fourthNum 
+				|| thirdNum == fifthNum || fourthNum == fifthNum);
 
 		}
 
@@ -234,7 +234,7 @@ public class PerimeterIrregularShapes : MonoBehaviour {
 
 			value5 = Instantiate(choicesText, new Vector3(0, 0, 0), Quaternion.identity);
 			valueTmp5 = value5.GetComponent<TMPro.TextMeshPro>();
-			valueTmp5.text = fiftNum + " cm";	
+			valueTmp5.text = fifthNum + " cm";	
 			valueTmp5.fontSize = 4f;
 			valueTmp5.color = Color.black;
 			value5.transform.position = new Vector3(shape.transform.position.x - 1.5f, (shape.transform.position.y + 0.25f), 0f);

@@ -13,7 +13,7 @@ public class QuestionAnswerAudio : MonoBehaviour {
 	private static AudioClip positive;
 	private static AudioClip countingNumber;
 	private static AudioClip contractionStringWord;
-	private static AudioClip spellimgCount;
+	private static AudioClip spellingCount;
 	private int randomPositive;
 	private int randomNegative;
 
@@ -54,7 +54,7 @@ public class QuestionAnswerAudio : MonoBehaviour {
 		audioPlayer.Play ();
 	}
 
-	public static void playCounLetters(string LetterString){
+	public static void playCountLetters(string LetterString){
 		countingNumber = Resources.Load ("audio/letters/"+LetterString,typeof(AudioClip)) as AudioClip;
 		audioPlayer.clip = countingNumber;
 		audioPlayer.Play ();

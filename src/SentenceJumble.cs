@@ -212,10 +212,10 @@ public class SentenceJumble : MonoBehaviour {
             AudioFx.playCorrectAudio();
             StartCoroutine(ParticleManager.playParticle("blast", button[letterNumber].transform.position, 0));
 
-            BoxCollider2D test = button[letterNumber].GetComponent<BoxCollider2D>();
+            BoxCollider2D phraseCollider = button[letterNumber].GetComponent<BoxCollider2D>();
             // Disabling the collider stops a placed phrase from being dragged again and counted
             // twice in numTotal.
-            test.enabled = false;
+            phraseCollider.enabled = false;
 
             // The snap targets repeat the layout formulas in createQuestion and must stay in step
             // with them.

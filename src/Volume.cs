@@ -159,9 +159,9 @@ public class Volume : MonoBehaviour {
         containerLabel[index].AddComponent<NewTouch>();
         // Hit area is twice the rect size in each direction.
         containerLabel[index].GetComponent<BoxCollider2D>().size = (Vector2)new Vector3(containerLabel[index].GetComponent<RectTransform>().rect.width * 2, containerLabel[index].GetComponent<RectTransform>().rect.height * 2, -1);
-        NewTouch newTouch2 = containerLabel[index].GetComponent<NewTouch>();
-        newTouch2.answerNumber = index;
-        newTouch2.currentGame = "volume";
+        NewTouch labelTouch = containerLabel[index].GetComponent<NewTouch>();
+        labelTouch.answerNumber = index;
+        labelTouch.currentGame = "volume";
 
         // Pivot one unit below the beaker centre. The water is scaled through this parent, so it
         // shrinks toward the beaker bottom, not toward its own centre.
